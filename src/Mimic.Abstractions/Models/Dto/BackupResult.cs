@@ -1,0 +1,9 @@
+namespace Mimic.Abstractions.Models.Dto
+{
+    /// <summary>
+    /// Le résultat qu'un backup worker envoie après une exécution.
+    /// </summary>
+    public class BackupResult : BackupInfo
+    {
+    }
+}
