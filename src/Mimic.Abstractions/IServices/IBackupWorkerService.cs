@@ -15,7 +15,7 @@ namespace Mimic.Abstractions.IServices
         /// <summary>
         /// Envoie l'état d'exécution d'un backup worker.
         /// </summary>
-        Task RunningStatut(RunningStateBackupWorker ruuningStateBackup);
+        Task RunningStatut(RunningStateBackupWorker runningStateBackup);
 
         /// <summary>
         /// Envoie le résultat d'un backup.

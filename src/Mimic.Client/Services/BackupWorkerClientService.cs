@@ -106,9 +106,9 @@ namespace Mimic.Client.Services
         }
 
         /// <inheritdoc/>
-        public async Task RunningStatut(RunningStateBackupWorker ruuningStateBackup)
+        public async Task RunningStatut(RunningStateBackupWorker runningStateBackup)
         {
-            var body = new JsonBody() { Data = ruuningStateBackup };
+            var body = new JsonBody() { Data = runningStateBackup };
             var request = await GetBaseRequestBuilder("RunningStatut")
                                                       .SetMethod(HttpMethod.Patch)
                                                       .SetBody(body)
